@@ -1,0 +1,15 @@
+namespace Com.Google.Android.Gms.Common.Api
+{
+    public interface Result
+    {
+        Status getStatus();
+    }
+
+    /// <summary>
+    /// R is limited to Result, so a callback can always read getStatus.
+    /// </summary>
+    public interface ResultCallback<R> where R : Result
+    {
+        void onResult(R result);
+    }
+}
