@@ -14,7 +14,11 @@ public class SoundManager : Singleton<SoundManager>
     // Start is called before the first frame update
     void Start()
     {
-        
+        // The saved mute choices apply from the start, and the background music plays.
+        myAudioSource.mute = GameManager.inst.DM.data.isSoundMute;
+        bgAudioSource.mute = GameManager.inst.DM.data.isMusicMute;
+        bgAudioSource.clip = bgSound;
+        bgAudioSource.Play();
     }
 
     
