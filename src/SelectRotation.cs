@@ -89,7 +89,7 @@ public class SelectRotation : ScriptableObject
             else
             {
                 speedListIterator = 0;
-                rotationSpeed = speed[speedListIterator];
+                rotationSpeed = speed[speedListIterator++];
             }
 
 
