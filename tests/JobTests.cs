@@ -37,6 +37,7 @@ public class JobTests
         using var g = new Game();
         g.Play();
         Assert.Equal(GameState.InPlay, Game.GM.gameState);
+        Assert.Equal(new Vector2(0, -3), (Vector2)Game.Player.transform.position);
         GameObject target = Game.Player.targetObj;
         Assert.Equal("1", target.name);
         Assert.Equal(2, Game.Player.LevelNumber);
