@@ -6,7 +6,7 @@ using GooglePlayGames.BasicApi;
 public class LeaderboardHandler : MonoBehaviour
 {
     public static bool loginSuccessful;
-    public static string leaderboardID = "YOUR_LEADERBOARD_ID";
+    public static string leaderboardID = GPGSIds.leaderboard_high_score;
 
     private static System.Action<bool> rd;
     private static System.Action<bool> re;

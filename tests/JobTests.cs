@@ -198,7 +198,7 @@ public class JobTests
         using var g = new Game(Game.Save(levelNo: 12));
         g.Run("pause", "leaderboard");
         Assert.Contains("Log: Score Updated", g.log);
-        Assert.Contains("Log: Leaderboard YOUR_LEADERBOARD_ID:", g.log);
+        Assert.Contains("Log: Leaderboard LEADERBOARD_ID_PLACEHOLDER:", g.log);
         Assert.Contains("Log:   12", g.log);
     }
 
