@@ -44,7 +44,6 @@ namespace UnityEngine
         Vector3[] positions = new Vector3[2];
         public Color startColor = Color.white, endColor = Color.white;
 
-        public int positionCount { get => positions.Length; set => System.Array.Resize(ref positions, value); }
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
         public Vector3 GetPosition(int index) => positions[index];
     }
@@ -78,22 +77,15 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool mute, loop;
-        public float volume = 1;
         /// <summary>The clips played so far, in order.</summary>
         public List<AudioClip> clipsPlayed = new List<AudioClip>();
 
-        public bool isPlaying { get; private set; }
-        public void Play()
-        {
-            isPlaying = true;
-            clipsPlayed.Add(clip);
-        }
+        public void Play() => clipsPlayed.Add(clip);
         public void PlayOneShot(AudioClip oneShot) => clipsPlayed.Add(oneShot);
     }
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
         public Vector2 offset;
     }
 
@@ -112,8 +104,6 @@ namespace UnityEngine
         /// <summary>The first enabled camera tagged "MainCamera".</summary>
         public static Camera main => EngineLoop.objects.Where(o => o.activeInHierarchy && o.CompareTag("MainCamera"))
             .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
-
-        public float orthographicSize = 5;
     }
 
     public class CanvasGroup : Component
@@ -134,9 +124,8 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         float current;
-        public float minValue = 0, maxValue = 1;
 
-        public float value { get => current; set => current = Mathf.Clamp01((value - minValue) / (maxValue - minValue)) * (maxValue - minValue) + minValue; }
+        public float value { get => current; set => current = Mathf.Clamp01(value); }
     }
 }
 

@@ -53,9 +53,7 @@ namespace UnityEngine
 
         static T Instantiate<T>(T original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation) where T : Object
         {
-            GameObject source = original is Component c ? c.gameObject : original as GameObject;
-            if (source == null)
-                return (T)(object)Clone.Asset(original);
+            GameObject source = original is Component c ? c.gameObject : (GameObject)(object)original;
             GameObject copy = Clone.Hierarchy(source, position, rotation);
             if (parent != null) copy.transform.SetParent(parent, worldStays);
             if (copy.activeInHierarchy) EngineLoop.Activate(copy);
@@ -220,11 +218,6 @@ namespace UnityEngine
                 if (co.owner == this && co.routine == routine) co.done = true;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.done = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in EngineLoop.coroutines)
@@ -314,20 +307,11 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 anchoredPosition;
-        public Vector2 sizeDelta;
     }
 
     /// <summary>Copies of objects: a hierarchy with its components' serialized fields, references inside it pointed at the copies.</summary>
     static class Clone
     {
-        internal static Object Asset(Object original)
-        {
-            Object copy = (Object)Activator.CreateInstance(original.GetType());
-            CopyFields(original, copy, new Dictionary<Object, Object>());
-            copy.name = original.name + "(Clone)";
-            return copy;
-        }
-
         internal static GameObject Hierarchy(GameObject source, Vector3? position, Quaternion? rotation)
         {
             var map = new Dictionary<Object, Object>();
@@ -352,10 +336,7 @@ namespace UnityEngine
             copy.transform.localRotation = source.transform.localRotation;
             copy.transform.localScale = source.transform.localScale;
             if (source.transform is RectTransform r)
-            {
                 ((RectTransform)copy.transform).anchoredPosition = r.anchoredPosition;
-                ((RectTransform)copy.transform).sizeDelta = r.sizeDelta;
-            }
             foreach (Component c in source.components.Where(c => !(c is Transform) && !c.destroyed))
             {
                 Component cc = (Component)Activator.CreateInstance(c.GetType());

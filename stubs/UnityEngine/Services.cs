@@ -18,7 +18,7 @@ namespace UnityEngine
         public static int frameCount { get; internal set; }
     }
 
-    public enum KeyCode { None, Space, C, Escape }
+    public enum KeyCode { None, Space, C }
 
     public static class Input
     {
