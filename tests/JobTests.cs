@@ -53,6 +53,7 @@ public class JobTests
         Assert.Equal(0.5f, g.host.scene.savePointBar.value, 2);
         Assert.Equal(1, Game.Data.diamond);
         Assert.Contains(Effects.clipsPlayed, c => c.name == "tap");
+        Assert.Contains(Effects.clipsPlayed, c => c.name == "diamondCollect");
         Assert.All(Game.Under<RotationBehaviour>(Game.Player.targetObj), r => Assert.True(Math.Abs(r.rotationSpeed) >= 1));
     }
 
@@ -171,9 +172,11 @@ public class JobTests
         Assert.Contains("Log: FB event: DiamondCollectedInAGame diamondCount=4", g.log);
         g.Run("resume");
         Game.Data.levelNo = 6;
+        Game.GM.Inapp_PlayerUnlock();
         g.Run("quit");
         using var again = new Game(folder: g.folder);
         Assert.Equal(6, Game.Data.levelNo);
+        Assert.True(ViewController.inst.shopPopUp.playerName_Price.isUnlocked[1]);
         Assert.Equal(4, Game.Data.diamond);
         Assert.Equal(9, Game.GM.nextSavePoint);
     }
