@@ -348,7 +348,8 @@ namespace UnityEngine
             return copy;
         }
 
-        static IEnumerable<FieldInfo> Serialized(Type type) =>
+        /// <summary>Unity's serialized fields: public or [SerializeField], not [NonSerialized].</summary>
+        internal static IEnumerable<FieldInfo> Serialized(Type type) =>
             type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .Where(f => !f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null));
 
