@@ -19,6 +19,11 @@ public class PowerUpHandler : Singleton<PowerUpHandler>
     [SerializeField]
     Image[] powerUpSlots;
 
+    void Start()
+    {
+        DisplayDiamondsCount();
+    }
+
     public void DisplayDiamondsCount()
     {
         diamondsCountText.text = GameManager.inst.DM.data.diamond.ToString();

@@ -25,6 +25,8 @@ public class JobTests
         Assert.Equal(GameState.InMenu, Game.GM.gameState);
         Assert.True(g.Find("MainMenu").activeSelf);
         Assert.Equal(Vector2.zero, ((RectTransform)g.Find("Title").transform).anchoredPosition);
+        Assert.All(new[] { "TopBar", "Pause", "Shop", "Setting", "InApp", "AdsPanel" },
+            p => Assert.Equal(new Vector2(0, -1200), ((RectTransform)g.Find(p).transform).anchoredPosition));
         Assert.Equal(Vector2.one, (Vector2)g.Find("PlayButton").transform.localScale);
         Assert.NotNull(g.Find("Background0").GetComponent<UnityEngine.UI.Image>().sprite);
         Assert.Contains("Log: Gamecenter Login Successful", g.log);
@@ -145,6 +147,8 @@ public class JobTests
     public void Diamonds_UnlockASnakeAtTheTarget()
     {
         using var g = new Game(Game.Save(diamond: 9));
+        g.Wait(1f);
+        Assert.Equal("9", g.Find("DiamondCount").GetComponent<TextMeshProUGUI>().text);
         g.Play();
         g.Hop();
         Assert.Equal(10, Game.Data.diamond);
