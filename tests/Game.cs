@@ -82,18 +82,9 @@ public sealed class Game : IDisposable
 
     public static GameObject Point(string level) => Under<PunchedTarget>(GM.runTimeObject).Single(p => p.name == level).gameObject;
 
-    public static T Get<T>(object target, string field) => (T)FieldOf(target, field).GetValue(target);
+    public static T Get<T>(object target, string field) => (T)GameScene.Field(target, field).GetValue(target);
 
-    public static void Set(object target, string field, object value) => FieldOf(target, field).SetValue(target, value);
-
-    static FieldInfo FieldOf(object target, string field)
-    {
-        for (Type t = target.GetType(); ; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) return f;
-        }
-    }
+    public static void Set(object target, string field, object value) => GameScene.Field(target, field).SetValue(target, value);
 
     public static object Call(object target, string method, params object[] args) =>
         target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args);
