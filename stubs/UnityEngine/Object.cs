@@ -348,10 +348,17 @@ namespace UnityEngine
             return copy;
         }
 
-        /// <summary>Unity's serialized fields: public or [SerializeField], not [NonSerialized].</summary>
-        internal static IEnumerable<FieldInfo> Serialized(Type type) =>
-            type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .Where(f => !f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null));
+        /// <summary>Unity's serialized fields of the type and its bases: public or [SerializeField], not [NonSerialized]; the engine's own types keep all their data.</summary>
+        internal static IEnumerable<FieldInfo> Serialized(Type type)
+        {
+            for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+            {
+                bool engine = t.Assembly == typeof(Object).Assembly;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsNotSerialized && !f.IsInitOnly && (engine || f.IsPublic || f.GetCustomAttribute<SerializeField>() != null))
+                        yield return f;
+            }
+        }
 
         /// <summary>As Unity's loading does, empty serialized arrays, lists, strings and [Serializable] classes are made where a script left null.</summary>
         internal static void FillEmpty(object target)
@@ -372,19 +379,10 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Unity's serialized fields: public or [SerializeField], not [NonSerialized]; the engine's own types keep all their data.</summary>
         static void CopyFields(object from, object to, Dictionary<Object, Object> map)
         {
-            for (Type t = from.GetType(); t != null && t != typeof(object); t = t.BaseType)
-            {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
-                    bool engine = t.Assembly == typeof(Object).Assembly;
-                    if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    f.SetValue(to, Map(f.GetValue(from), map));
-                }
-            }
+            foreach (FieldInfo f in Serialized(from.GetType()))
+                f.SetValue(to, Map(f.GetValue(from), map));
         }
 
         static object Map(object value, Dictionary<Object, Object> map)
