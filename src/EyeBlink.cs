@@ -13,13 +13,15 @@ public class EyeBlink : MonoBehaviour
     float d;
 
     /// <summary>
-    /// Stops the previous loop first, so re-enabling never runs two at once.
+    /// Stops the previous loop first, so re-enabling never runs two at once, and puts back the
+    /// scale it started from, in case it was disabled mid-blink.
     /// </summary>
     private void OnEnable()
     {
         if (blink != null)
         {
             StopCoroutine(blink);
+            transform.localScale = initScale;
         }
         StartCoroutine(blink = Blink());
     }

@@ -303,8 +303,9 @@ public class ObstacleSpowner : MonoBehaviour
     }
 
     void SpeedChecker(){
-        // Once past level 50 the next speed step is pushed to at least 75.
-        if (Singleton<PlayerController>.inst.CurLevel > 50 && NextChangeSpeed <= 50)
+        // Past level 50 and up to 75 the next speed step is pushed to 75; a level above 75 is
+        // rounded up below.
+        if (Singleton<PlayerController>.inst.CurLevel > 50 && Singleton<PlayerController>.inst.CurLevel <= 75 && NextChangeSpeed <= 50)
         {
             NextChangeSpeed = 75;
             print("Next Speed Chande Set :" + NextChangeSpeed + " levleeee");

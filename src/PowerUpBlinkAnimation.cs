@@ -32,9 +32,6 @@ public class PowerUpBlinkAnimation : MonoBehaviour
             yield return new WaitForSeconds(1.5f);
             timer = 0;
             d = .2f;
-            // Captures the scale on every cycle so the shrink step returns to the same size the
-            // grow step started from.
-            initScale = transform.localScale;
             while (timer < d)
             {
                 timer += Time.deltaTime;
@@ -67,8 +64,12 @@ public class PowerUpBlinkAnimation : MonoBehaviour
             StartCoroutine(blink = Blink());
         }
     }
+    /// <summary>
+    /// Captures the resting scale once, so a cycle cut off while grown never becomes the new base.
+    /// </summary>
     private void Start()
     {
+        initScale = transform.localScale;
     }
 
     /// <summary>

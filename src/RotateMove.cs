@@ -14,6 +14,7 @@ public class RotateMove : MonoBehaviour
     private float d;
     private float timer;
     private bool isOn;
+    private IEnumerator move;
     // Start is called before the first frame update
     void Start()
     {
@@ -23,9 +24,14 @@ public class RotateMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // Each press restarts the one loop instead of adding another beside it.
         if (Input.GetKeyDown(KeyCode.Space))
         {
-            StartCoroutine(MovePlayer());
+            if (move != null)
+            {
+                StopCoroutine(move);
+            }
+            StartCoroutine(move = MovePlayer());
         }
     }
 

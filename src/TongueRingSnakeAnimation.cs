@@ -33,7 +33,7 @@ public class TongueRingSnakeAnimation : MonoBehaviour
             transform.localPosition = Vector2.Lerp(new Vector2(0, 0), new Vector2(0,.089f), t/d);
             yield return null;
         }
-        // The wiggle runs alongside this coroutine. Both write the shared t and d fields.
+        // The wiggle runs alongside this coroutine, with its own t and d.
         StartCoroutine(Start2());
         // 1.35 s covers the roughly 1 s wiggle plus its 0.3 s settle.
         yield return new WaitForSeconds(1.35f);
@@ -50,12 +50,13 @@ public class TongueRingSnakeAnimation : MonoBehaviour
     }
     IEnumerator Start2()
     {
+        float t, d;
         timer = 0;
         d = .1f;
         // Swings alternate every 0.1 s until about 1 s has passed, which is about ten swings.
         do
         {
-            startPos = transform.localRotation.z;
+            startPos = Mathf.DeltaAngle(0, transform.localRotation.eulerAngles.z);
             t = 0;
             if (isleft)
             {
@@ -80,7 +81,7 @@ public class TongueRingSnakeAnimation : MonoBehaviour
             // The side flips after each swing.
             isleft = !isleft;
         } while (timer < 1);
-        startPos = transform.localRotation.z;
+        startPos = Mathf.DeltaAngle(0, transform.localRotation.eulerAngles.z);
         t = 0;
         d = .3f;
         while (t < d)

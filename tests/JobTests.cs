@@ -301,14 +301,31 @@ public class JobTests
         Assert.Empty(Game.Under<HelmateAnimation>(Game.Player.gameObject));
         Transform tongue = Game.Under<TongueAnimation>(Game.Player.gameObject).Single().transform;
         var ringEyes = Game.Under<EyeBlink>(Game.Player.targetObj).ToList();
+        Transform ringTongue = Game.Under<TongueRingSnakeAnimation>(Game.Player.targetObj).First().transform;
         g.Wait(0.2f);
         Assert.Contains(ringEyes, e => e.transform.localScale.x < 1);
-        g.Wait(1.1f);
+        // Disabled mid-blink, an eye still blinks back to its full size.
+        ringEyes[0].gameObject.SetActive(false);
+        ringEyes[0].gameObject.SetActive(true);
+        float turn = 0, angle = 0;
+        for (int frame = 0; frame < 66; frame++)
+        {
+            g.Wait(1 / 60f);
+            float now = ringTongue.localRotation.eulerAngles.z;
+            turn = Math.Max(turn, Math.Abs(Mathf.DeltaAngle(angle, now)));
+            angle = now;
+        }
+        Assert.Equal(1f, ringEyes[0].transform.localScale.x);
+        // The ring snake's tongue swings smoothly from side to side, without snapping to the middle.
+        Assert.InRange(turn, 1f, 5f);
         Assert.Equal("eyeOpen", eyes.sprite.name);
         Assert.True(tongue.localPosition.y > 0.108f);
         Assert.True(Game.Under<TongueRingSnakeAnimation>(Game.Player.targetObj).First().transform.localPosition.y > 0);
         g.Wait(0.5f);
-        Assert.True(g.Find("Diamond").transform.localScale.x > 1);
+        GameObject diamondIcon = g.Find("Diamond");
+        Assert.True(diamondIcon.transform.localScale.x > 1);
+        diamondIcon.SetActive(false);
+        diamondIcon.SetActive(true);
 
         SetSpriteReference mask = Game.Under<SetSpriteReference>(Game.Player.targetObj).First();
         mask.GetComponent<SpriteRenderer>().sprite = new Sprite();
@@ -320,6 +337,8 @@ public class JobTests
         g.Hop(0.9f);
         GameObject savePoint = Game.Under<SavePointAnimation>(Game.Point("3")).Single().gameObject;
         Assert.All(Enumerable.Range(0, 5), i => Assert.True(savePoint.transform.GetChild(i).gameObject.activeSelf));
+        // Disabled while grown (above), the diamond icon pulses from its own size again.
+        Assert.Equal(1f, diamondIcon.transform.localScale.x);
     }
 
     [Fact]
@@ -344,7 +363,11 @@ public class JobTests
         using var g = new Game();
         g.Run("key space", "wait 0.5");
         Assert.True(g.Find("Tools").transform.position.y > 0);
-        Assert.NotEqual(0f, Game.Get<Material>(g.Find("RotateMove").GetComponent<RotateMove>(), "material").mainTextureOffset.x);
+        Material line = Game.Get<Material>(g.Find("RotateMove").GetComponent<RotateMove>(), "material");
+        Assert.NotEqual(0f, line.mainTextureOffset.x);
+        // A second press restarts the one scroll, which keeps its speed.
+        g.Run("key space", "wait 0.25");
+        Assert.InRange(line.mainTextureOffset.x, -0.6f, -0.4f);
         g.Run("key c", "wait 0.1");
         Assert.True(File.Exists(Path.Combine(g.folder, "Screen", "Demo0.jpeg")));
         Assert.NotEqual(0f, g.Find("Spinner").transform.eulerAngles.y);

@@ -75,6 +75,12 @@ public class RuleTests
         Game.Call(spawner, "SpeedChecker");
         Assert.Equal(75f, Game.Get<float>(spawner, "NextChangeSpeed"));
 
+        Game.Set(spawner, "NextChangeSpeed", 1f);
+        Game.Data.levelNo = 80;
+        Game.Player.CurLevel = 80;
+        Game.Call(spawner, "SpeedChecker");
+        Assert.Equal(90f, Game.Get<float>(spawner, "NextChangeSpeed"));
+
         Game.Set(spawner, "NextChangeSpeed", 130f);
         Game.Player.CurLevel = 130;
         Game.Call(spawner, "SpeedChecker");
