@@ -25,7 +25,7 @@ public class CameraMove : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKey(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space))
         {
             StartLerping();
         }

@@ -62,7 +62,7 @@ public class ErrorPopUpMsgAnimate : MonoBehaviour
             yield return null;
         }   
 
-        msgText.color = new Color(msgText.color.r, msgText.color.g, msgText.color.b, 1f);
+        msgText.color = new Color(msgText.color.r, msgText.color.g, msgText.color.b, 0.8f);
         rectTransform.anchoredPosition = toPos;
         // Store the hide in Anim so a new message can cancel it during its display wait.
         StartCoroutine(Anim = AnimateHide());

@@ -36,22 +36,24 @@ public class HelmateAnimation : MonoBehaviour
     {
         duration = .5f;
         timer = 0;
+        helmateLeft = new Vector2[] { helmateImg[0].transform.localPosition, helmateWhiteImg[0].transform.localPosition };
+        helmateRight = new Vector2[] { helmateImg[1].transform.localPosition, helmateWhiteImg[1].transform.localPosition };
         while (timer < duration)
         {
             timer += Time.deltaTime;
             // Index 0 is the left half and moves to x = -0.5; index 1 is the right half and moves
-            // to x = +0.5. Each keeps its current y.
-            helmateImg[0].transform.localPosition = Vector2.Lerp(Vector2.zero, new Vector2(-.5f, helmateImg[0].transform.localPosition.y), timer / duration);
-            helmateWhiteImg[0].transform.localPosition = Vector2.Lerp(Vector2.zero,new Vector2(-.5f,helmateWhiteImg[0].transform.localPosition.y),timer/duration);
-            helmateImg[1].transform.localPosition = Vector2.Lerp(Vector2.zero, new Vector2(.5f, helmateImg[1].transform.localPosition.y), timer / duration);
-            helmateWhiteImg[1].transform.localPosition = Vector2.Lerp(Vector2.zero, new Vector2(.5f, helmateWhiteImg[1].transform.localPosition.y), timer/duration);
+            // to x = +0.5. Each slides from where it stood and keeps its y.
+            helmateImg[0].transform.localPosition = Vector2.Lerp(helmateLeft[0], new Vector2(-.5f, helmateLeft[0].y), timer / duration);
+            helmateWhiteImg[0].transform.localPosition = Vector2.Lerp(helmateLeft[1],new Vector2(-.5f,helmateLeft[1].y),timer/duration);
+            helmateImg[1].transform.localPosition = Vector2.Lerp(helmateRight[0], new Vector2(.5f, helmateRight[0].y), timer / duration);
+            helmateWhiteImg[1].transform.localPosition = Vector2.Lerp(helmateRight[1], new Vector2(.5f, helmateRight[1].y), timer/duration);
             foreach (var i in helmateImg)
             {
-                i.color = new Color(i.color.r, i.color.g, i.color.b,Mathf.Lerp(1,0,timer));
+                i.color = new Color(i.color.r, i.color.g, i.color.b,Mathf.Lerp(1,0,timer / duration));
             }
             foreach (var h in helmateWhiteImg)
             {
-                h.color = new Color(h.color.r, h.color.g, h.color.b, Mathf.Lerp( 0,1,timer));
+                h.color = new Color(h.color.r, h.color.g, h.color.b, Mathf.Lerp( 0,1,timer / duration));
             }
             yield return null;
         }

@@ -52,7 +52,7 @@ public class RotaionMovement : MonoBehaviour {
         } 
         else if (pattern < rotationPatternValues.ChangeDirection) 
         {
-            curve = rotationPatternValues.LoopCurve;
+            curve = rotationPatternValues.ChangeDirectionCurve;
             curve.postWrapMode = WrapMode.Once;
 
             StartCoroutine (rotationStart (UnityEngine.Random.Range (-10, 5), UnityEngine.Random.Range (0.5f, 5f)));
