@@ -320,7 +320,7 @@ public class JobTests
         Assert.InRange(turn, 1f, 5f);
         Assert.Equal("eyeOpen", eyes.sprite.name);
         Assert.True(tongue.localPosition.y > 0.108f);
-        Assert.True(Game.Under<TongueRingSnakeAnimation>(Game.Player.targetObj).First().transform.localPosition.y > 0);
+        Assert.True(ringTongue.localPosition.y > 0);
         g.Wait(0.5f);
         GameObject diamondIcon = g.Find("Diamond");
         Assert.True(diamondIcon.transform.localScale.x > 1);
