@@ -45,7 +45,7 @@ public class CrossSnakeDesignSelection : MonoBehaviour {
         // The int overload of Random.Range excludes the upper bound, so the index is 0 to 3 and
         // every colour and cross-sprite array needs at least four entries.
         snakeIndex = UnityEngine.Random.Range (0, 4);
-        _color = Singleton<SnakeDesignSelection>.inst.snakesColor.EnemySnakeColor [snakeIndex];
+        _color = SnakeDesignSelection.inst.snakesColor.EnemySnakeColor [snakeIndex];
         
         foreach (var sprite in snakeEyesSprite) {
             sprite.color = _color;
@@ -55,9 +55,9 @@ public class CrossSnakeDesignSelection : MonoBehaviour {
         shaine.transform.localScale = new Vector2 (1.3f, 1f);
         shaine.color = new Color (_color.r, _color.g, _color.b, 0.35f);
 
-        snakeSprite [0].sprite = Singleton<SnakeDesignSelection>.inst.snakesDesign.CrossSnakeSprite0 [snakeIndex];
-        snakeSprite [1].sprite = Singleton<SnakeDesignSelection>.inst.snakesDesign.CrossSnakeSprite1 [snakeIndex];
-        snakeSprite [2].sprite = Singleton<SnakeDesignSelection>.inst.snakesDesign.CrossSnakeSprite2 [snakeIndex];
+        snakeSprite [0].sprite = SnakeDesignSelection.inst.snakesDesign.CrossSnakeSprite0 [snakeIndex];
+        snakeSprite [1].sprite = SnakeDesignSelection.inst.snakesDesign.CrossSnakeSprite1 [snakeIndex];
+        snakeSprite [2].sprite = SnakeDesignSelection.inst.snakesDesign.CrossSnakeSprite2 [snakeIndex];
     }
 
     private void FadeOut (int lvl)

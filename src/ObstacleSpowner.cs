@@ -63,23 +63,23 @@ public class ObstacleSpowner : MonoBehaviour
         {
             // The point spawned last time becomes the one the player travels to now, and a new
             // point is placed beyond it.
-            Singleton<PlayerController>.inst.targetObj = targetObstacle;
+            PlayerController.inst.targetObj = targetObstacle;
             targetObstacle = Instantiate(obstaclePrefab, new Vector2(GameManager.Random(targetObstacle.transform.position.x + minBoundry.x, targetObstacle.transform.position.x + maxBoundry.x), GameManager.Random(targetObstacle.transform.position.y + minBoundry.y, targetObstacle.transform.position.y + maxBoundry.y)), Quaternion.identity);
 
-            targetObstacle.transform.SetParent(Singleton<GameManager>.inst.runTimeObject.transform);
+            targetObstacle.transform.SetParent(GameManager.inst.runTimeObject.transform);
             // Point names are their level numbers; DisplayLevelNo, SetDot and SetDotPosition parse
             // and search by these names.
-            targetObstacle.name = (++Singleton<PlayerController>.inst.LevelNumber) + string.Empty;
+            targetObstacle.name = (++PlayerController.inst.LevelNumber) + string.Empty;
             // checkpoint !!
-            if (Singleton<GameManager>.inst.nextSavePoint == int.Parse(targetObstacle.name))
+            if (GameManager.inst.nextSavePoint == int.Parse(targetObstacle.name))
             {
                 // Checkpoint points are drawn larger and get no snakes.
                 targetObstacle.transform.localScale = new Vector2(1.6f,1.6f);
                 // When the checkpoint coincides with a pattern change level, the flag flips and
                 // the next change moves 25 levels on.
-                if(Singleton<GameManager>.inst.nextSavePoint == Singleton<GameManager>.inst.DM.data.patternChangeLevelNo){
+                if(GameManager.inst.nextSavePoint == GameManager.inst.DM.data.patternChangeLevelNo){
                     isRingSnake = !isRingSnake;
-                    Singleton<GameManager>.inst.DM.data.patternChangeLevelNo += 25;
+                    GameManager.inst.DM.data.patternChangeLevelNo += 25;
                 }
             }
             else createNumberOfSnake((int)(GameManager.Random(0, 50)), targetObstacle);
@@ -90,21 +90,21 @@ public class ObstacleSpowner : MonoBehaviour
             //previous level..
             CreatePreviousLevelPoint();
             // main.
-            Singleton<PlayerController>.inst.targetObj = Instantiate(obstaclePrefab, new Vector2(GameManager.Random(minBoundry.x, maxBoundry.x), GameManager.Random(1f, 2f)), Quaternion.identity);
-            Singleton<PlayerController>.inst.targetObj.transform.SetParent(Singleton<GameManager>.inst.runTimeObject.transform);
-            Singleton<PlayerController>.inst.targetObj.name = (++Singleton<PlayerController>.inst.LevelNumber) + string.Empty;
-            createNumberOfSnake((int)(GameManager.Random(0, 50)), Singleton<PlayerController>.inst.targetObj);
-            targetObstacle = Instantiate(obstaclePrefab, new Vector2(GameManager.Random(minBoundry.x, maxBoundry.x), GameManager.Random(Singleton<PlayerController>.inst.targetObj.transform.position.y + minBoundry.y, Singleton<PlayerController>.inst.targetObj.transform.position.y + maxBoundry.y)), Quaternion.identity);
-            targetObstacle.transform.SetParent(Singleton<GameManager>.inst.runTimeObject.transform);
+            PlayerController.inst.targetObj = Instantiate(obstaclePrefab, new Vector2(GameManager.Random(minBoundry.x, maxBoundry.x), GameManager.Random(1f, 2f)), Quaternion.identity);
+            PlayerController.inst.targetObj.transform.SetParent(GameManager.inst.runTimeObject.transform);
+            PlayerController.inst.targetObj.name = (++PlayerController.inst.LevelNumber) + string.Empty;
+            createNumberOfSnake((int)(GameManager.Random(0, 50)), PlayerController.inst.targetObj);
+            targetObstacle = Instantiate(obstaclePrefab, new Vector2(GameManager.Random(minBoundry.x, maxBoundry.x), GameManager.Random(PlayerController.inst.targetObj.transform.position.y + minBoundry.y, PlayerController.inst.targetObj.transform.position.y + maxBoundry.y)), Quaternion.identity);
+            targetObstacle.transform.SetParent(GameManager.inst.runTimeObject.transform);
             
-            targetObstacle.name = (++Singleton<PlayerController>.inst.LevelNumber) + string.Empty;
+            targetObstacle.name = (++PlayerController.inst.LevelNumber) + string.Empty;
             createNumberOfSnake((int)(GameManager.Random(0, 50)), targetObstacle);  // 3rd
         }
         // Every child under the new target announces its name, so OnSnakeActive must have a
         // subscriber or this call throws.
-        for (int i = 0; i < Singleton<PlayerController>.inst.targetObj.transform.childCount; i++)
+        for (int i = 0; i < PlayerController.inst.targetObj.transform.childCount; i++)
         {
-            OnSnakeActive(Singleton<PlayerController>.inst.targetObj.transform.GetChild(i).name);
+            OnSnakeActive(PlayerController.inst.targetObj.transform.GetChild(i).name);
         }
     }
     /// <summary>
@@ -114,35 +114,35 @@ public class ObstacleSpowner : MonoBehaviour
     void CreatePreviousLevelPoint()
     {
         
-        if (Singleton<PlayerController>.inst.LevelNumber>0)
+        if (PlayerController.inst.LevelNumber>0)
         {
-            var val = Singleton<GameManager>.inst.DM.data.prevLvlDirection;
-            float dis = Singleton<GameManager>.inst.DM.data.prevLvlDistance;
+            var val = GameManager.inst.DM.data.prevLvlDirection;
+            float dis = GameManager.inst.DM.data.prevLvlDistance;
             // Placed back along the saved direction by the saved distance from the player, at z =
             // -1.
-            _tempFistObstacle = Instantiate(obstaclePrefab, new Vector3(Singleton<PlayerController>.inst.transform.position.x - val.x * dis, Singleton<PlayerController>.inst.transform.position.y - val.y * dis, -1), Quaternion.identity);
-            _tempFistObstacle.transform.SetParent(Singleton<GameManager>.inst.runTimeObject.transform);
-            _tempFistObstacle.name = (Singleton<PlayerController>.inst.LevelNumber - 1) + string.Empty;
+            _tempFistObstacle = Instantiate(obstaclePrefab, new Vector3(PlayerController.inst.transform.position.x - val.x * dis, PlayerController.inst.transform.position.y - val.y * dis, -1), Quaternion.identity);
+            _tempFistObstacle.transform.SetParent(GameManager.inst.runTimeObject.transform);
+            _tempFistObstacle.name = (PlayerController.inst.LevelNumber - 1) + string.Empty;
             // Child index 2 is removed from the rebuilt previous point, and children 1 and 2 from
             // the standing point below; the prefab's child order must stay fixed.
             Destroy(_tempFistObstacle.transform.GetChild(2).gameObject);
         }
 
-        targetObstacle = Instantiate(obstaclePrefab, Singleton<PlayerController>.inst.transform.position, Quaternion.identity);
-        targetObstacle.transform.SetParent(Singleton<GameManager>.inst.runTimeObject.transform);
+        targetObstacle = Instantiate(obstaclePrefab, PlayerController.inst.transform.position, Quaternion.identity);
+        targetObstacle.transform.SetParent(GameManager.inst.runTimeObject.transform);
 
-        targetObstacle.name = (Singleton<PlayerController>.inst.LevelNumber) + string.Empty;
+        targetObstacle.name = (PlayerController.inst.LevelNumber) + string.Empty;
         targetObstacle.transform.localScale = new Vector2(1.6f,1.6f);
-        Singleton<PlayerController>.inst.prevObj = targetObstacle.transform;
+        PlayerController.inst.prevObj = targetObstacle.transform;
 
         Destroy(targetObstacle.transform.GetChild(1).gameObject);
         Destroy(targetObstacle.transform.GetChild(2).gameObject);
 
         // Only linked when a previous point was made above, since _tempFistObstacle is otherwise
         // left from an earlier call or null.
-        if (Singleton<PlayerController>.inst.LevelNumber>0)
+        if (PlayerController.inst.LevelNumber>0)
         {
-            _tempFistObstacle.transform.GetChild(0).GetComponent<LineDraw>().DrawLine(_tempFistObstacle.transform, targetObstacle.transform, Singleton<PlayerController>.inst.LevelNumber - 1, targetObstacle.transform.GetChild(0).gameObject);
+            _tempFistObstacle.transform.GetChild(0).GetComponent<LineDraw>().DrawLine(_tempFistObstacle.transform, targetObstacle.transform, PlayerController.inst.LevelNumber - 1, targetObstacle.transform.GetChild(0).gameObject);
         }
         
     }
@@ -152,12 +152,12 @@ public class ObstacleSpowner : MonoBehaviour
     /// </summary>
     void createNumberOfSnake(int totalSnakeGroup,GameObject spownPoint){
         snakeIndex = -1;
-        prevLvl = Singleton<PlayerController>.inst.LevelNumber;
+        prevLvl = PlayerController.inst.LevelNumber;
         // Levels 1 to 100 alternate in 25-level bands: rotating, cross, rotating, cross.
-        if (Singleton<GameManager>.inst.DM.data.patternChangeLevelNo == prevLvl)     // pattern change level 
+        if (GameManager.inst.DM.data.patternChangeLevelNo == prevLvl)     // pattern change level 
         {
             print("pattern changed..");
-            Singleton<GameManager>.inst.DM.data.patternChangeLevelNo += 25;
+            GameManager.inst.DM.data.patternChangeLevelNo += 25;
         }
         if (prevLvl <= 25)  // 0-25 | easy
 		{
@@ -174,7 +174,7 @@ public class ObstacleSpowner : MonoBehaviour
         else if(prevLvl <= 100){    //75-100 | 
             CrossSnakeSelectPattern(spownPoint);
         }
-        else if (Mathf.Ceil(Singleton<PlayerController>.inst.LevelNumber/25f)%2 == 0){  //at times Cross snake..
+        else if (Mathf.Ceil(PlayerController.inst.LevelNumber/25f)%2 == 0){  //at times Cross snake..
             CrossSnakeSelectPattern(spownPoint);
         }else{  // rest every level
             CreateSmallSnake(spownPoint);
@@ -214,7 +214,7 @@ public class ObstacleSpowner : MonoBehaviour
     }
 
     void CrossSnakeSelectPattern(GameObject SpownParentPoint){
-        switch (SelectRequiredPattern(Singleton<PlayerController>.inst.LevelNumber))
+        switch (SelectRequiredPattern(PlayerController.inst.LevelNumber))
         {
             case 0:
                 {
@@ -305,7 +305,7 @@ public class ObstacleSpowner : MonoBehaviour
     void SpeedChecker(){
         // Past level 50 and up to 75 the next speed step is pushed to 75; a level above 75 is
         // rounded up below.
-        if (Singleton<PlayerController>.inst.CurLevel > 50 && Singleton<PlayerController>.inst.CurLevel <= 75 && NextChangeSpeed <= 50)
+        if (PlayerController.inst.CurLevel > 50 && PlayerController.inst.CurLevel <= 75 && NextChangeSpeed <= 50)
         {
             NextChangeSpeed = 75;
             print("Next Speed Chande Set :" + NextChangeSpeed + " levleeee");
@@ -314,7 +314,7 @@ public class ObstacleSpowner : MonoBehaviour
         // 40.
         if (NextChangeSpeed == 1)
         {
-            NextChangeSpeed = Singleton<GameManager>.inst.DM.data.levelNo;
+            NextChangeSpeed = GameManager.inst.DM.data.levelNo;
             for (int i = 0; i < 10; i++)
             {
                 NextChangeSpeed ++;
@@ -325,17 +325,17 @@ public class ObstacleSpowner : MonoBehaviour
             }
         }
         // Exact match only; the speed step is missed if CurLevel jumps past NextChangeSpeed.
-        if (NextChangeSpeed == Singleton<PlayerController>.inst.CurLevel)
+        if (NextChangeSpeed == PlayerController.inst.CurLevel)
         {
             NextChangeSpeed += 10;
             // Above level 120 speed grows by half the normal amount per step.
-            if (Singleton<PlayerController>.inst.CurLevel > 120)
+            if (PlayerController.inst.CurLevel > 120)
             {
-                Singleton<GameManager>.inst.DM.data.speedMultiplier += IncreasSpeedMultipliyer / 2;
+                GameManager.inst.DM.data.speedMultiplier += IncreasSpeedMultipliyer / 2;
             }
             else
             {
-                Singleton<GameManager>.inst.DM.data.speedMultiplier += IncreasSpeedMultipliyer;
+                GameManager.inst.DM.data.speedMultiplier += IncreasSpeedMultipliyer;
             }
         }
     }

@@ -59,7 +59,7 @@ public class RewardAdsTimer : MonoBehaviour
         // Waits out the 0.4 s hide animation before clearing data and closing the panel.
         yield return new WaitForSeconds(0.4f);
         
-        Singleton<GameManager>.inst.OnGameOverClearData();
+        GameManager.inst.OnGameOverClearData();
         // Null target makes the next spawn rebuild from the saved state.
         obstacleSpowner.targetObstacle = null;
         AdsPanle.SetActive(false);
@@ -81,7 +81,7 @@ public class RewardAdsTimer : MonoBehaviour
 
         if (isClearData)
         {
-            Singleton<GameManager>.inst.OnGameOverClearData();
+            GameManager.inst.OnGameOverClearData();
             obstacleSpowner.targetObstacle = null;
         }            
         AdsPanle.SetActive(false);

@@ -23,7 +23,7 @@ public class SavePointAnimation : MonoBehaviour
         // The parent's name must parse as an int level number, or int.Parse throws.
         level = int.Parse(transform.parent.name);
         // Only the next save point keeps its effect; the others remove themselves.
-        if (level != Singleton<GameManager>.inst.nextSavePoint)
+        if (level != GameManager.inst.nextSavePoint)
         {
             Destroy(gameObject);
         }

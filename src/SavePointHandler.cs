@@ -29,26 +29,26 @@ public class SavePointHandler : MonoBehaviour
     void Start()
     {
         // The first checkpoint is the saved level plus the current checkpoint gap.
-        Singleton<GameManager>.inst.nextSavePoint = Singleton<GameManager>.inst.DM.data.levelNo + Singleton<GameManager>.inst.DM.data.checkPointValue;
-        lastSaveMark = Singleton<GameManager>.inst.DM.data.levelNo;
+        GameManager.inst.nextSavePoint = GameManager.inst.DM.data.levelNo + GameManager.inst.DM.data.checkPointValue;
+        lastSaveMark = GameManager.inst.DM.data.levelNo;
     }
 
     public void NextCheckPoint()
     {
         // Each time the player passes levelTargetPoint the gap grows by 2 and the target moves 25
         // levels on, until the gap reaches 9 or more.
-        if(Singleton<GameManager>.inst.DM.data.levelTargetPoint <= Singleton<PlayerController>.inst.CurLevel && Singleton<GameManager>.inst.DM.data.checkPointValue < 9){
-            Singleton<GameManager>.inst.DM.data.checkPointValue += 2;
-            Singleton<GameManager>.inst.DM.data.levelTargetPoint += 25;
+        if(GameManager.inst.DM.data.levelTargetPoint <= PlayerController.inst.CurLevel && GameManager.inst.DM.data.checkPointValue < 9){
+            GameManager.inst.DM.data.checkPointValue += 2;
+            GameManager.inst.DM.data.levelTargetPoint += 25;
         }
 
-        if (Singleton<PlayerController>.inst.CurLevel == Singleton<GameManager>.inst.nextSavePoint)
+        if (PlayerController.inst.CurLevel == GameManager.inst.nextSavePoint)
         {
-            lastSaveMark = Singleton<GameManager>.inst.nextSavePoint;
+            lastSaveMark = GameManager.inst.nextSavePoint;
             StartCoroutine(EmptyAmount());
             // Reaching a checkpoint saves it as the restart level and resets the bar.
-            Singleton<GameManager>.inst.DM.data.levelNo = Singleton<PlayerController>.inst.CurLevel;
-            Singleton<GameManager>.inst.nextSavePoint += Singleton<GameManager>.inst.DM.data.checkPointValue;
+            GameManager.inst.DM.data.levelNo = PlayerController.inst.CurLevel;
+            GameManager.inst.nextSavePoint += GameManager.inst.DM.data.checkPointValue;
         }
     }
 
@@ -59,14 +59,14 @@ public class SavePointHandler : MonoBehaviour
             StopCoroutine(FillValue);
 
         // No fill on the checkpoint level itself; EmptyAmount handles that bar.
-        if (Singleton<GameManager>.inst.nextSavePoint == lvl)
+        if (GameManager.inst.nextSavePoint == lvl)
         {
             return;
         }
 
         // Maps the level between the last save and one before the next onto 0 to 1, e.g. last 10,
         // next 15, level 12 gives 0.5.
-        StartCoroutine(FillValue = FillAmount(SmoothFollow.Map(lastSaveMark, Singleton<GameManager>.inst.nextSavePoint-1, 0, 1, lvl)));
+        StartCoroutine(FillValue = FillAmount(SmoothFollow.Map(lastSaveMark, GameManager.inst.nextSavePoint-1, 0, 1, lvl)));
     }
     IEnumerator FillAmount(float val)
     {

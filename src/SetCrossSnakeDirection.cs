@@ -36,7 +36,7 @@ public class SetCrossSnakeDirection : MonoBehaviour {
         snakeSpeed = 0.2f;
         // The side of the player decides the tilt: left gives -60 or 120 degrees, right gives 60
         // or -120. Draws of exactly 10 fall into the second choice on both sides.
-        if (transform.parent.position.x <= Singleton<PlayerController>.inst.transform.position.x) {
+        if (transform.parent.position.x <= PlayerController.inst.transform.position.x) {
             transform.Rotate (0f, 0f, UnityEngine.Random.Range (0, 20) < 10 ? -60 : 120);    
         } else {
             transform.Rotate (0f, 0f, UnityEngine.Random.Range (0, 20) > 10 ? 60 : -120);
@@ -48,7 +48,7 @@ public class SetCrossSnakeDirection : MonoBehaviour {
         if (snakeName == gameObject.name) {
 
             // Levels above 150 get faster snakes, 2 to 3.1 rather than 1.5 to 2.5.
-            if (Singleton<PlayerController>.inst.LevelNumber <= 150) { 
+            if (PlayerController.inst.LevelNumber <= 150) { 
                 snakeSpeed = UnityEngine.Random.Range (1.5f, 2.5f);
             } else {
                 snakeSpeed = UnityEngine.Random.Range (2f, 3.1f);
@@ -56,7 +56,7 @@ public class SetCrossSnakeDirection : MonoBehaviour {
             
             // The speed goes out through GameManager, which raises the cross-snake speed event for
             // the movers at this level.
-            Singleton<GameManager>.inst.SetCrossSankeSpeed (int.Parse (transform.parent.name), snakeSpeed);
+            GameManager.inst.SetCrossSankeSpeed (int.Parse (transform.parent.name), snakeSpeed);
         }
     }
 

@@ -22,7 +22,7 @@ public class SetDot : MonoBehaviour
 	// Start is called before the first frame update
 	void Start()
 	{
-		startLevelNo = Singleton<GameManager>.inst.DM.data.levelNo;
+		startLevelNo = GameManager.inst.DM.data.levelNo;
 		level = int.Parse(transform.parent.name);
 		print(level);
 		if (level == 0)
@@ -41,11 +41,11 @@ public class SetDot : MonoBehaviour
 		tempLvl = level - 1;
 		p1 = transform.parent.position;
 		
-		for (int i = 0; i < Singleton<GameManager>.inst.runTimeObject.transform.childCount; i++)
+		for (int i = 0; i < GameManager.inst.runTimeObject.transform.childCount; i++)
 		{
-			if (Singleton<GameManager>.inst.runTimeObject.transform.GetChild(i).name == (tempLvl).ToString())
+			if (GameManager.inst.runTimeObject.transform.GetChild(i).name == (tempLvl).ToString())
 			{
-				G = Singleton<GameManager>.inst.runTimeObject.transform.GetChild(i).gameObject;
+				G = GameManager.inst.runTimeObject.transform.GetChild(i).gameObject;
 				break;
 			}
 		}

@@ -27,7 +27,7 @@ public class SetDotPosition : MonoBehaviour
     // Start is called before the first frame update
     void Start()
 	{
-		startLevelNo = Singleton<GameManager>.inst.DM.data.levelNo;
+		startLevelNo = GameManager.inst.DM.data.levelNo;
         Check();
 		CreateDotPos();
     }
@@ -37,11 +37,11 @@ public class SetDotPosition : MonoBehaviour
 		tempLvl = level2 - 1;
 		p1 = transform.parent.position;
 		// Searches from the newest child so a duplicate name resolves to the latest object.
-		for (int i = Singleton<GameManager>.inst.runTimeObject.transform.childCount - 1; i >= 0; i--)
+		for (int i = GameManager.inst.runTimeObject.transform.childCount - 1; i >= 0; i--)
 		{
-			if (Singleton<GameManager>.inst.runTimeObject.transform.GetChild(i).name == (tempLvl).ToString())
+			if (GameManager.inst.runTimeObject.transform.GetChild(i).name == (tempLvl).ToString())
 			{
-				G = Singleton<GameManager>.inst.runTimeObject.transform.GetChild(i).gameObject;
+				G = GameManager.inst.runTimeObject.transform.GetChild(i).gameObject;
 				break;
 			}
 		}
@@ -71,7 +71,7 @@ public class SetDotPosition : MonoBehaviour
 				// Dots for levels below the saved restart level have their second dot removed.
 				if (startLevelNo <= level2)
 				{
-					Singleton<PowerUpHandler>.inst.SetDotPosition(EndLinePos,level2-1,transform.parent.position);
+					PowerUpHandler.inst.SetDotPosition(EndLinePos,level2-1,transform.parent.position);
 				}
 				else Destroy(dotObj2.gameObject);
             }

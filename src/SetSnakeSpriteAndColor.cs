@@ -28,7 +28,7 @@ public class SetSnakeSpriteAndColor : MonoBehaviour
     {
         // Index is 0 to 3, matching the four colour entries and the four sprite arrays per size.
         snakeIndex = GetIndex ();
-        _color = Singleton<SnakeDesignSelection>.inst.snakesColor.EnemySnakeColor [snakeIndex];
+        _color = SnakeDesignSelection.inst.snakesColor.EnemySnakeColor [snakeIndex];
         
         foreach (var sprite in snakeEyesSprite) {
             sprite.color = _color;
@@ -50,16 +50,16 @@ public class SetSnakeSpriteAndColor : MonoBehaviour
                 switch (snakeIndex) 
                 {
                     case 0:
-                        snakeSprite [i].sprite = Singleton<SnakeDesignSelection>.inst.snakesDesign.bigEnemySnake0 [temp];
+                        snakeSprite [i].sprite = SnakeDesignSelection.inst.snakesDesign.bigEnemySnake0 [temp];
                         break;
                     case 1:
-                        snakeSprite [i].sprite = Singleton<SnakeDesignSelection>.inst.snakesDesign.bigEnemySnake1 [temp];
+                        snakeSprite [i].sprite = SnakeDesignSelection.inst.snakesDesign.bigEnemySnake1 [temp];
                         break;
                     case 2:
-                        snakeSprite [i].sprite = Singleton<SnakeDesignSelection>.inst.snakesDesign.bigEnemySnake2 [temp];
+                        snakeSprite [i].sprite = SnakeDesignSelection.inst.snakesDesign.bigEnemySnake2 [temp];
                         break;
                     case 3:
-                        snakeSprite [i].sprite = Singleton<SnakeDesignSelection>.inst.snakesDesign.bigEnemySnake3 [temp];
+                        snakeSprite [i].sprite = SnakeDesignSelection.inst.snakesDesign.bigEnemySnake3 [temp];
                         break;
                 }
             }
@@ -70,16 +70,16 @@ public class SetSnakeSpriteAndColor : MonoBehaviour
                 switch (snakeIndex) 
                 {
                     case 0:
-                        snakeSprite [i].sprite = Singleton<SnakeDesignSelection>.inst.snakesDesign.smallEnemySnake0 [temp];
+                        snakeSprite [i].sprite = SnakeDesignSelection.inst.snakesDesign.smallEnemySnake0 [temp];
                         break;
                     case 1:
-                        snakeSprite [i].sprite = Singleton<SnakeDesignSelection>.inst.snakesDesign.smallEnemySnake1 [temp];
+                        snakeSprite [i].sprite = SnakeDesignSelection.inst.snakesDesign.smallEnemySnake1 [temp];
                         break;
                     case 2:
-                        snakeSprite [i].sprite = Singleton<SnakeDesignSelection>.inst.snakesDesign.smallEnemySnake2 [temp];
+                        snakeSprite [i].sprite = SnakeDesignSelection.inst.snakesDesign.smallEnemySnake2 [temp];
                         break;
                     case 3:
-                        snakeSprite [i].sprite = Singleton<SnakeDesignSelection>.inst.snakesDesign.smallEnemySnake3 [temp];
+                        snakeSprite [i].sprite = SnakeDesignSelection.inst.snakesDesign.smallEnemySnake3 [temp];
                         break;
                 }
             }
@@ -90,13 +90,13 @@ public class SetSnakeSpriteAndColor : MonoBehaviour
     {
         // Early levels unlock designs gradually: up to 10 only design 0, up to 20 designs 0-1, up
         // to 30 designs 0-2, up to 40 all four.
-        if (Singleton<PlayerController>.inst.LevelNumber <= 10) {
+        if (PlayerController.inst.LevelNumber <= 10) {
             return UnityEngine.Random.Range (0, 1);
-        } else if (Singleton<PlayerController>.inst.LevelNumber <= 20) {
+        } else if (PlayerController.inst.LevelNumber <= 20) {
             return UnityEngine.Random.Range (0, 2);
-        } else if (Singleton<PlayerController>.inst.LevelNumber <= 30) {
+        } else if (PlayerController.inst.LevelNumber <= 30) {
             return UnityEngine.Random.Range (0, 3);
-        } else if (Singleton<PlayerController>.inst.LevelNumber <= 40) {
+        } else if (PlayerController.inst.LevelNumber <= 40) {
             return UnityEngine.Random.Range (0, 4);
         }
         

@@ -40,7 +40,7 @@ public class TapToStartAnimation : MonoBehaviour
     {
 
         // The state is checked once per wave. Leaving gs ends the loop after the current wave.
-        if(gs == Singleton<GameManager>.inst.gameState)
+        if(gs == GameManager.inst.gameState)
         {
         yield return new WaitForSeconds(1);
         // Needs ten entries. Durations shrink from 0.50 to 0.26 s, and each starts 0.2 s after the
