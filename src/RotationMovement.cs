@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 
-public class RotaionMovement : MonoBehaviour {
+public class RotationMovement : MonoBehaviour {
 
     [SerializeField]
     private RotationValues rotationPatternValues;
