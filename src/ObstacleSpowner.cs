@@ -188,7 +188,7 @@ public class ObstacleSpowner : MonoBehaviour
         snakeIndex = (int)GameManager.Random(0, smallSnakes.Length);
         snakeGroup = Instantiate(smallSnakes[snakeIndex], Vector2.zero, Quaternion.identity);
         // Suffix 10 to 49 keeps the name starting with the point's level; big snakes use 50 to 99.
-        snakeGroup.name = SpownParentPoint.name + string.Empty + (int)GameManager.Random(10, 50);
+        snakeGroup.name = SpownParentPoint.name + (int)GameManager.Random(10, 50);
         snakeGroup.transform.SetParent(SpownParentPoint.transform);
         snakeGroup.transform.localPosition = Vector2.zero;
     }
@@ -202,7 +202,7 @@ public class ObstacleSpowner : MonoBehaviour
         else
             snakeIndex = (int)GameManager.Random(0, bigSnakes.Length);
         snakeGroup = Instantiate(bigSnakes[snakeIndex], Vector2.zero, Quaternion.identity);
-        snakeGroup.name = SpownParentPoint.name + string.Empty + (int)GameManager.Random(50, 100);
+        snakeGroup.name = SpownParentPoint.name + (int)GameManager.Random(50, 100);
         // Keeps local transform on parenting, unlike the small snake which keeps world transform.
         snakeGroup.transform.SetParent(SpownParentPoint.transform,false);
         snakeGroup.transform.localPosition = Vector2.zero;
@@ -247,14 +247,14 @@ public class ObstacleSpowner : MonoBehaviour
         // Cross snakes sit below the point by a random offset so the player must pass them.
         snakeGroup.transform.localPosition = new Vector2(0,GameManager.Random(-2.46f, -1.39f));   // y offset giving(for cross snake)
 
-        snakeGroup.name = SPP.name + string.Empty + (int)GameManager.Random(10, 50);
+        snakeGroup.name = SPP.name + (int)GameManager.Random(10, 50);
     }
     void SpowanCrossEasySnakes(GameObject SPP,int no)
     {
         index = (int)GameManager.Random(0, crossEasySnakes.Length);
         snakeGroup = Instantiate(crossEasySnakes[index]);
         snakeGroup.transform.SetParent(SPP.transform);
-        snakeGroup.name = SPP.name + string.Empty + (int)GameManager.Random(10, 50);
+        snakeGroup.name = SPP.name + (int)GameManager.Random(10, 50);
         if (no == 0)
         {
             // The two groups of a pair take separate y bands so they do not overlap.
@@ -270,7 +270,7 @@ public class ObstacleSpowner : MonoBehaviour
         index = (int)GameManager.Random(0, crossHardSnakes.Length);
         snakeGroup = Instantiate(crossHardSnakes[index]);
         snakeGroup.transform.SetParent(SPP.transform);
-        snakeGroup.name = SPP.name + string.Empty + (int)GameManager.Random(10, 50);
+        snakeGroup.name = SPP.name + (int)GameManager.Random(10, 50);
         if (no == 0)
         {
             snakeGroup.transform.localPosition = new Vector2(0, GameManager.Random(-1.5f, -0.9f));

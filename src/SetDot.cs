@@ -55,7 +55,7 @@ public class SetDot : MonoBehaviour
             p2 = G.transform;
             
             print(level + " = p1:" + p1 + " p2:" + p2.position + " name : " + G.name);
-            print(G.name + " " + G.transform.transform.position);
+            print(G.name + " " + G.transform.position);
 			// Larger points (checkpoints) get a longer trim so the line stops at their edge.
 			multipliyer = transform.parent.localScale.x > 1 ? 0.8f : 0.5f;
             direction = (p1 - p2.position).normalized;
