@@ -7,9 +7,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One short test a job, each through the scene the start builds.
+/// One short test for each thing the game does, each through the scene the start builds.
 /// </summary>
-public class JobTests
+public class FeatureTests
 {
     static AudioSource Effects => Get<AudioSource>(SoundManager.inst, "myAudioSource");
     static AudioSource Music => Get<AudioSource>(SoundManager.inst, "bgAudioSource");
